@@ -17,7 +17,7 @@ public class AI_bulletScript : MonoBehaviour
     {
 		// While the sniper rifle is selected, a hit on the player deals a flat 25. Bodyguards take
 		// no damage in this mode.
-		if (StaticVariables.mGunSelectedState==GunState.SniperRifle)
+		if (StaticVariables.mGunSelectedState==eLEVEL_GUN_STATE.Sniper)
 		{
             Debug.Log("STEALTH KILL_0");
 			if (player.transform.root.CompareTag("Player"))

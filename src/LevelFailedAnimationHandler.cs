@@ -130,10 +130,10 @@ public class LevelFailedAnimationHandler : MonoBehaviour {
 		yield return new WaitForSeconds(0.15f);
 
 		int count = 0;
-		// With no gun the row shows a random 100 to 299 stealth bonus, and with an RPG a random
+		// On a stealth level the row shows a random 100 to 299 stealth bonus, and with an RPG a random
 		// 150 to 499 bonus, both added to the level rewards. Otherwise the row shows head shots
 		// and the rewards are halved, e.g. 250 becomes 125.
-		if (LevelManager.Instance.mLevelState == eLEVEL_GUN_STATE.NONE)
+		if (LevelManager.Instance.mLevelState == eLEVEL_GUN_STATE.STEALTH)
         {
             obj_HeadShots.transform.GetChild(0).GetComponent<Text>().text = "Stealth Rewards :";
 

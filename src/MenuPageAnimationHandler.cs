@@ -253,7 +253,7 @@ public class MenuPageAnimationHandler : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
         // Takes the menu state only when no other popup state is set, so a state set by something
         // else during the half-second wait is kept.
-        if(StaticVariables.mPopUpState == ePOPUP_STATE.NONE)
+        if(StaticVariables.mPopUpState == ePOPUP_STATE.None)
         {
             StaticVariables.mPopUpState = ePOPUP_STATE.Menu;
         }

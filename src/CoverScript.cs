@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CoverScript : MonoBehaviour {
+	public bool isEnabledUI;
+	public float f_CoverCurrentHealth = 100;
+}

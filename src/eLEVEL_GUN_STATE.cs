@@ -1,0 +1,9 @@
+public enum eLEVEL_GUN_STATE
+{
+	None,
+	All,
+	Assault,
+	Sniper,
+	RPG,
+	STEALTH
+}

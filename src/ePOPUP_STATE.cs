@@ -1,0 +1,24 @@
+public enum ePOPUP_STATE
+{
+	None,
+	Menu,
+	FirstTimePopUp,
+	DailyBonus,
+	Settings,
+	Credits,
+	Missions,
+	FreeCash,
+	HealthPurchase,
+	Shop,
+	Store,
+	LevelSelection,
+	GunSelection,
+	GunDisabledInstruction,
+	InGame,
+	CameraMode,
+	Instructions,
+	Pause,
+	RetriveGame,
+	LevelComplete,
+	LevelFail
+}
