@@ -180,9 +180,13 @@ public class Jobs : Game
 		Wait(0.5f);
 		Assert.Equal("Rel", Text("Reload"));
 		Run("call InGameUIManager OnHeadShotUI");
-		Assert.Equal(1f, Obj("HeadShotUI").GetComponent<CanvasGroup>().alpha);
-		Wait(1.5f);
-		Assert.Equal(0f, Obj("HeadShotUI").GetComponent<CanvasGroup>().alpha);
+		Run("call InGameUIManager OnAlertUI");
+		CanvasGroup head = Obj("HeadShotUI").GetComponent<CanvasGroup>(), alert = Obj("AlertUI").GetComponent<CanvasGroup>();
+		Assert.Equal((1f, 1f), (head.alpha, alert.alpha));
+		Wait(1.2f);
+		Assert.True(head.alpha < 1f && alert.alpha == 1f);
+		Wait(0.4f);
+		Assert.Equal((0f, 0f), (head.alpha, alert.alpha));
 		Run("call PlayerBehaviour Damage 50");
 		Assert.Equal(0.5f, Img("PlayerHealthBar").fillAmount);
 		Assert.Equal(50, StaticVariables._iHealthForStars);

@@ -131,8 +131,8 @@ public class iTween : MonoBehaviour
             case Kind.Value:
                 float v = e == 1f ? vTo : vFrom + (vTo - vFrom) * e;
                 if (onUpdate == null) break;
-                if (ints) updateTarget.SendMessage(onUpdate, Mathf.RoundToInt(v));
-                else updateTarget.SendMessage(onUpdate, v);
+                if (ints) updateTarget.SendMessage(onUpdate, Mathf.RoundToInt(v), SendMessageOptions.DontRequireReceiver);
+                else updateTarget.SendMessage(onUpdate, v, SendMessageOptions.DontRequireReceiver);
                 break;
         }
     }
