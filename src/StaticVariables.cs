@@ -8,29 +8,20 @@ using System.Collections.Generic;
 public static class StaticVariables
 {
 	// Kept across launches. A missing key gives the first-launch value.
-	public static int iTotalCoins { get { return GetInt("TotalCoins", 0); } set { PlayerPrefs.SetInt("TotalCoins", value); } }
-	public static int iHealth { get { return GetInt("Health", 10); } set { PlayerPrefs.SetInt("Health", value); } }
-	public static int iUnlockedLevel { get { return GetInt("UnlockedLevel", 1); } set { PlayerPrefs.SetInt("UnlockedLevel", value); } }
-	public static string strUnlockedAssaultGun { get { return GetString("UnlockedAssaultGun", "10000"); } set { PlayerPrefs.SetString("UnlockedAssaultGun", value); } }
-	public static string strUnlockedSniperGun { get { return GetString("UnlockedSniperGun", "100"); } set { PlayerPrefs.SetString("UnlockedSniperGun", value); } }
-	public static string strUnlockedRPGGun { get { return GetString("UnlockedRPGGun", "10"); } set { PlayerPrefs.SetString("UnlockedRPGGun", value); } }
-	public static int iSelectedAssaultGun { get { return GetInt("SelectedAssaultGun", 1); } set { PlayerPrefs.SetInt("SelectedAssaultGun", value); } }
-	public static int iSelectedSniperGun { get { return GetInt("SelectedSniperGun", 1); } set { PlayerPrefs.SetInt("SelectedSniperGun", value); } }
-	public static int iSelectedRPGGun { get { return GetInt("SelectedRPGGun", 1); } set { PlayerPrefs.SetInt("SelectedRPGGun", value); } }
-	public static int iSoundStatus { get { return GetInt("SoundStatus", 1); } set { PlayerPrefs.SetInt("SoundStatus", value); } }
-	public static int iCompletedAchievements { get { return GetInt("CompletedAchievements", 0); } set { PlayerPrefs.SetInt("CompletedAchievements", value); } }
-	public static bool isHalfPricePurchase { get { return GetInt("HalfPricePurchase", 0) == 1; } set { PlayerPrefs.SetInt("HalfPricePurchase", value ? 1 : 0); } }
-	public static bool isHalfPriceUpgrade { get { return GetInt("HalfPriceUpgrade", 0) == 1; } set { PlayerPrefs.SetInt("HalfPriceUpgrade", value ? 1 : 0); } }
-	public static bool isUnlimitedLife { get { return GetInt("UnlimitedLife", 0) == 1; } set { PlayerPrefs.SetInt("UnlimitedLife", value ? 1 : 0); } }
-
-	static int GetInt(string key, int firstValue)
-	{
-		return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key) : firstValue;
-	}
-	static string GetString(string key, string firstValue)
-	{
-		return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : firstValue;
-	}
+	public static int iTotalCoins { get { return PlayerPrefs.GetInt("TotalCoins", 0); } set { PlayerPrefs.SetInt("TotalCoins", value); } }
+	public static int iHealth { get { return PlayerPrefs.GetInt("Health", 10); } set { PlayerPrefs.SetInt("Health", value); } }
+	public static int iUnlockedLevel { get { return PlayerPrefs.GetInt("UnlockedLevel", 1); } set { PlayerPrefs.SetInt("UnlockedLevel", value); } }
+	public static string strUnlockedAssaultGun { get { return PlayerPrefs.GetString("UnlockedAssaultGun", "10000"); } set { PlayerPrefs.SetString("UnlockedAssaultGun", value); } }
+	public static string strUnlockedSniperGun { get { return PlayerPrefs.GetString("UnlockedSniperGun", "100"); } set { PlayerPrefs.SetString("UnlockedSniperGun", value); } }
+	public static string strUnlockedRPGGun { get { return PlayerPrefs.GetString("UnlockedRPGGun", "10"); } set { PlayerPrefs.SetString("UnlockedRPGGun", value); } }
+	public static int iSelectedAssaultGun { get { return PlayerPrefs.GetInt("SelectedAssaultGun", 1); } set { PlayerPrefs.SetInt("SelectedAssaultGun", value); } }
+	public static int iSelectedSniperGun { get { return PlayerPrefs.GetInt("SelectedSniperGun", 1); } set { PlayerPrefs.SetInt("SelectedSniperGun", value); } }
+	public static int iSelectedRPGGun { get { return PlayerPrefs.GetInt("SelectedRPGGun", 1); } set { PlayerPrefs.SetInt("SelectedRPGGun", value); } }
+	public static int iSoundStatus { get { return PlayerPrefs.GetInt("SoundStatus", 1); } set { PlayerPrefs.SetInt("SoundStatus", value); } }
+	public static int iCompletedAchievements { get { return PlayerPrefs.GetInt("CompletedAchievements", 0); } set { PlayerPrefs.SetInt("CompletedAchievements", value); } }
+	public static bool isHalfPricePurchase { get { return PlayerPrefs.GetInt("HalfPricePurchase", 0) == 1; } set { PlayerPrefs.SetInt("HalfPricePurchase", value ? 1 : 0); } }
+	public static bool isHalfPriceUpgrade { get { return PlayerPrefs.GetInt("HalfPriceUpgrade", 0) == 1; } set { PlayerPrefs.SetInt("HalfPriceUpgrade", value ? 1 : 0); } }
+	public static bool isUnlimitedLife { get { return PlayerPrefs.GetInt("UnlimitedLife", 0) == 1; } set { PlayerPrefs.SetInt("UnlimitedLife", value ? 1 : 0); } }
 
 	// PlayerPrefs key names; most get a gun, level or achievement number appended.
 	public const string str_WatchVideoToUnlock = "WatchVideoToUnlock_";
