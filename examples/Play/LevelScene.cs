@@ -37,13 +37,7 @@ public static partial class Scenes
 		ms.txt_Mission3Str = Txt("StarMission3", ms); ms.Tick3 = Go("StarMission3Tick", ms);
 
 		// top bar, shown over the result and pause pages
-		TopBarScript tb = Add<TopBarScript>("TopBar", canvas);
-		tb.txt_StarCount = Txt("StarCount", tb);
-		tb.txt_MissionCount = Txt("MissionCount", tb);
-		tb.text_AvaliableHealth = Txt("EnergyAvailable", tb);
-		tb.obj_HighlightMission = Go("MissionClaimHighlight", tb);
-		Add<UpdateCoinCount>("Coins", tb)._CoinText = Txt("CoinCount", tb);
-		ui.obj_TopBar = Off(tb.gameObject);
+		ui.obj_TopBar = Off(TopBar(canvas).gameObject);
 		ui.obj_TopCinematicBG = At(Go("TopCinematicBar", canvas), 0, 400);
 		ui.obj_BottomCinematicBG = At(Go("BottomCinematicBar", canvas), 0, -400);
 
@@ -212,6 +206,18 @@ public static partial class Scenes
 		Txt(name + "Label", r, label);
 		val = Txt(name, r, "0");
 		return r;
+	}
+
+	// The top bar with its texts and the coin counter, in the menu and in each level.
+	static TopBarScript TopBar(GameObject canvas)
+	{
+		TopBarScript tb = Add<TopBarScript>("TopBar", canvas);
+		tb.txt_StarCount = Txt("StarCount", tb);
+		tb.txt_MissionCount = Txt("MissionCount", tb);
+		tb.text_AvaliableHealth = Txt("EnergyAvailable", tb);
+		tb.obj_HighlightMission = Go("MissionClaimHighlight", tb);
+		Add<UpdateCoinCount>("Coins", tb)._CoinText = Txt("CoinCount", tb);
+		return tb;
 	}
 
 	static GameObject[] Sliders(string name, GameObject bar) => Enumerable.Range(1, 4).Select(i => At(Go(name + i, bar), i * 100, -24)).ToArray();

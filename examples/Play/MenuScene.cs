@@ -15,14 +15,9 @@ public static partial class Scenes
 		GameObject panel;
 
 		// top bar (hidden at y 52, slides in to 0), coin counter, energy / shop / missions buttons
-		TopBarScript tb = Add<TopBarScript>("TopBar", canvas);
+		TopBarScript tb = TopBar(canvas);
 		At(tb.gameObject, 0, 52);
-		tb.txt_StarCount = Txt("StarCount", tb);
-		tb.txt_MissionCount = Txt("MissionCount", tb);
-		tb.text_AvaliableHealth = Txt("EnergyAvailable", tb);
-		tb.obj_HighlightMission = Go("MissionClaimHighlight", tb);
 		mh.obj_TopBar = tb.gameObject;
-		Add<UpdateCoinCount>("Coins", tb)._CoinText = Txt("CoinCount", tb);
 		mh._LifePurchaseBtn = Go("LifePurchaseIcon", Btn("HealthButton", tb, M("Health")));
 		mh.obj_LowHealthObj = Go("LowEnergyIcon", tb);
 		GameObject shop = Btn("ShopButton", tb, M("Shop"));
@@ -49,7 +44,7 @@ public static partial class Scenes
 		mp.txt_PlayProgression = Txt("PlayProgress", mp);
 		mp.img_CampgianImgChange = Add<Image>("CampaignImage", mp);
 		mp.obj_BottomBar = At(Go("MenuBottomBar", mp, typeof(csAnimationPlay)), 0, -100);
-		mp._BottomBarSliderAnimation = Enumerable.Range(1, 4).Select(i => At(Go("MenuSlider" + i, mp.obj_BottomBar), i * 100, -24)).ToArray();
+		mp._BottomBarSliderAnimation = Sliders("MenuSlider", mp.obj_BottomBar);
 		Btn("SettingsButton", mp.obj_BottomBar, M("Settings"));
 		mh.txt_SignIn = Txt("SignIn", mp.obj_BottomBar, "Sign In");
 		mh.btn_UnlockLevels = Go("UnlockLevelsButton", mp.obj_BottomBar, typeof(Image), typeof(Button));
