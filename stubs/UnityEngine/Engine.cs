@@ -246,8 +246,7 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, bool pose, Vector3 pos, Quaternion rot)
         {
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null) return original.ShallowCopy();
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<(Component, Component)>();
             var copies = new List<GameObject>();

@@ -36,7 +36,6 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class Animator : Behaviour
@@ -84,8 +83,7 @@ namespace UnityEngine
         public readonly List<AudioClip> PlayedOneShots = new List<AudioClip>();
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
-        public void PlayOneShot(AudioClip clip, float volumeScale) => PlayedOneShots.Add(clip);
+        public void PlayOneShot(AudioClip clip) => PlayedOneShots.Add(clip);
     }
 
     public class AudioListener : Behaviour

@@ -15,7 +15,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal double wake;
@@ -34,7 +33,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = this, routine = routine };
+            var c = new Coroutine { owner = this };
             c.stack.Push(routine);
             Engine.coroutines.Add(c);
             Engine.Step(c);

@@ -16,7 +16,6 @@ namespace UnityEngine
         public override bool Equals(object o) => o == null ? IsNull(this) : o is Object b && this == b;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => IsNull(this) ? "null" : name + " (" + GetType().FullName + ")";
-        internal Object ShallowCopy() => (Object)MemberwiseClone();
 
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, false, default, default);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, true, position, rotation);
@@ -45,7 +44,6 @@ namespace UnityEngine
         internal readonly long id;
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -84,19 +82,18 @@ namespace UnityEngine
             for (Transform t = transform; t != null; t = t.par) { object c = t.go.GetComponent(typeof(T)); if (c != null) return (T)c; }
             return default;
         }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             var r = new List<T>();
-            Collect(this, r, includeInactive);
+            Collect(this, r);
             return r.ToArray();
         }
-        static void Collect<T>(GameObject g, List<T> r, bool inactive)
+        static void Collect<T>(GameObject g, List<T> r)
         {
-            if (!inactive && !g.activeInHierarchy) return;
+            if (!g.activeInHierarchy) return;
             foreach (var c in g.comps) if (c is T t) r.Add(t);
-            foreach (var k in g.transform.kids) Collect(k.go, r, inactive);
+            foreach (var k in g.transform.kids) Collect(k.go, r);
         }
-        public void SendMessage(string methodName) => SendMessage(methodName, null);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -128,10 +125,8 @@ namespace UnityEngine
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
+        public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -153,7 +148,6 @@ namespace UnityEngine
         internal Vector3 lp, ls = Vector3.one;
         internal Quaternion lr = Quaternion.identity;
         public Vector3 localPosition { get => lp; set => lp = value; }
-        public Quaternion localRotation { get => lr; set => lr = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
         internal Vector3 lossyScale => par == null ? ls : Vector3.Scale(par.lossyScale, ls);
         public Vector3 position
@@ -167,7 +161,6 @@ namespace UnityEngine
             set => lr = par == null ? value : Quaternion.Inverse(par.rotation) * value;
         }
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
         internal Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         internal Vector3 InverseTransformPoint(Vector3 p)
@@ -177,28 +170,25 @@ namespace UnityEngine
         }
         public void Rotate(Vector3 eulers) => lr = lr * Quaternion.Euler(eulers);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public Transform parent { get => par; set => SetParent(value, true); }
-        public void SetParent(Transform p) => SetParent(p, true);
-        public void SetParent(Transform p, bool worldPositionStays)
+        // Setting the parent keeps the world position and rotation.
+        public Transform parent
         {
-            if (ReferenceEquals(p, par)) return;
-            Vector3 wp = position; Quaternion wr = rotation;
-            Engine.ChangeState(go, () =>
+            get => par;
+            set
             {
-                par?.kids.Remove(this);
-                par = p;
-                p?.kids.Add(this);
-                if (worldPositionStays) { position = wp; rotation = wr; }
-            });
+                if (ReferenceEquals(value, par)) return;
+                Vector3 wp = position; Quaternion wr = rotation;
+                Engine.ChangeState(go, () =>
+                {
+                    par?.kids.Remove(this);
+                    par = value;
+                    value?.kids.Add(this);
+                    position = wp; rotation = wr;
+                });
+            }
         }
         public Transform root => par == null ? this : par.root;
         public int childCount => kids.Count;
         public Transform GetChild(int index) => kids[index];
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (var part in n.Split('/')) if ((t = t.kids.Find(k => k.go.name == part)) == null) return null;
-            return t;
-        }
     }
 }

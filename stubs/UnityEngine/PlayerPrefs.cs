@@ -25,7 +25,7 @@ namespace UnityEngine
 
         static Dictionary<string, (char t, string v)> D { get { if (data == null) Reload(); return data; } }
 
-        public static void Save()
+        static void Save()
         {
             var sb = new StringBuilder();
             foreach (var kv in D) sb.Append(kv.Value.t).Append('|').Append(Esc(kv.Key)).Append('|').Append(Esc(kv.Value.v)).Append('\n');
@@ -38,15 +38,10 @@ namespace UnityEngine
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => Get(key, 'i', out var v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
         public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Get(key, 'f', out var v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, 's', out var v) ? v : defaultValue;
         public static void SetString(string key, string value) => Set(key, 's', value ?? "");
         public static bool HasKey(string key) => D.ContainsKey(key);
-        public static void DeleteKey(string key) { if (D.Remove(key)) Save(); }
-        public static void DeleteAll() { D.Clear(); Save(); }
 
         static string Esc(string s) => s.Replace("\\", "\\\\").Replace("|", "\\p").Replace("\n", "\\n").Replace("\r", "\\r");
         static string Unesc(string s)
