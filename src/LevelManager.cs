@@ -55,10 +55,12 @@ public class LevelManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called by AI_managerScripts when the wave clears. The level complete page sets its own state.
+	/// Called by AI_managerScripts when the wave clears. Play stops (state None, as before the
+	/// failed page) until the level complete page's animation sets LevelComplete.
 	/// </summary>
 	public void OnAllAIKilled()
 	{
+		StaticVariables.mPopUpState = ePOPUP_STATE.None;
 		InGameUIManager.Instance.ShowLevelCompletePage();
 	}
 }

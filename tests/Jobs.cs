@@ -212,9 +212,12 @@ public class Jobs : Game
 		Play(2, "i|TotalCoins|100");
 		for (int i = 0; i < 3; i++) Run("call StarRewardsManager OnKillEnemy");
 		Run("call InGameUIManager UpdateScoreForLevel 400");
+		Wait(2);
+		int played = GameTimerHandler.Instance.iLevelTime;
 		Run("call LevelManager OnAllAIKilled");
 		Reach(ePOPUP_STATE.LevelComplete);
 		Wait(0.5f);
+		Assert.Equal(played, GameTimerHandler.Instance.iLevelTime);
 		Assert.Equal(3, Pref("LevelStars_2"));
 		Assert.Equal(3, Pref("TotalStars"));
 		Assert.Equal(3, StaticVariables.iUnlockedLevel);

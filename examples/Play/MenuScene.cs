@@ -195,6 +195,7 @@ public static partial class Scenes
 		d.Star1 = Add<Image>(n + "Star1", d._UnlockedObj);
 		d.Star2 = Add<Image>(n + "Star2", d._UnlockedObj);
 		d.Star3 = Add<Image>(n + "Star3", d._UnlockedObj);
+		d.Star1.sprite = d.Star2.sprite = d.Star3.sprite = Spr("Star");
 		Add<Image>(n + "Mode", d._UnlockedObj);
 		d._LockedObj = Txt(n + "Lock", d, "Locked").gameObject;
 		d._LockedImg = s[0]; d._UnlockedImg = s[1]; d.AssaultImg = s[2]; d.SniperImg = s[3]; d.RPGImg = s[4]; d.BossImg = s[5];

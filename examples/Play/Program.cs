@@ -27,7 +27,7 @@ public static class Program
 }
 
 /// <summary>
-/// The typed commands: wait S, call TYPE METHOD [ARG...], click NAME, show [TEXT].
+/// The typed commands: wait S, call TYPE [FIELD.]METHOD [ARG...], click NAME, show [TEXT].
 /// Returns what the command prints; game exceptions are printed, not thrown.
 /// </summary>
 public static class Commands
@@ -67,13 +67,24 @@ public static class Commands
 		if (t == null) return "error: unknown type " + typeName + "\n";
 		Component c = UnityEngine.Object.FindObjectsOfType(t).FirstOrDefault() as Component;
 		if (c == null) return "error: no active " + typeName + "\n";
+		object target = c;
+		int dot = method.IndexOf('.');
+		if (dot > 0)
+		{
+			FieldInfo f = null;
+			for (Type x = t; x != null && f == null; x = x.BaseType) f = x.GetField(method.Substring(0, dot), All);
+			if (f == null) return "error: no field " + typeName + "." + method.Substring(0, dot) + "\n";
+			target = f.GetValue(f.IsStatic ? null : c);
+			if (target == null) return "error: " + typeName + "." + method.Substring(0, dot) + " is null\n";
+			t = target.GetType();
+		}
 		for (Type x = t; x != null; x = x.BaseType)
-			foreach (MethodInfo m in x.GetMethods(All).Where(m => m.Name == method))
+			foreach (MethodInfo m in x.GetMethods(All).Where(m => m.Name == method.Substring(dot + 1)))
 			{
 				ParameterInfo[] ps = m.GetParameters();
 				if (args.Length > ps.Length || args.Length < ps.Count(p => !p.IsOptional)) continue;
 				object[] vals = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-				object r = m.Invoke(m.IsStatic ? null : c, vals);
+				object r = m.Invoke(m.IsStatic ? null : target, vals);
 				if (r is IEnumerator e) ((MonoBehaviour)c).StartCoroutine(e);
 				else if (m.ReturnType != typeof(void)) return "=> " + r + "\n";
 				return "";
@@ -113,6 +124,12 @@ public static class Commands
 		foreach (Text tx in UnityEngine.Object.FindObjectsOfType<Text>())
 			if (filter == null || tx.gameObject.name.Contains(filter))
 				sb.Append(tx.gameObject.name + ": " + (tx.text ?? "").Replace("\n", " ") + "\n");
+		foreach (Image im in UnityEngine.Object.FindObjectsOfType<Image>())
+			if (im.sprite != null && (filter == null || im.gameObject.name.Contains(filter)))
+				sb.Append(im.gameObject.name + ": [" + im.sprite.name + "]" + (im.color != Color.white ? " " + im.color : "") + "\n");
+		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+			if (a.isPlaying && (filter == null || a.gameObject.name.Contains(filter)))
+				sb.Append(a.gameObject.name + ": playing " + (a.clip != null ? a.clip.name : "") + "\n");
 		return sb.ToString();
 	}
 }
