@@ -69,17 +69,19 @@ public static class Commands
 		if (c == null) return "error: no active " + typeName + "\n";
 		object target = c;
 		int dot = method.IndexOf('.');
+		string name = method.Substring(dot + 1);
 		if (dot > 0)
 		{
+			string field = method.Substring(0, dot);
 			FieldInfo f = null;
-			for (Type x = t; x != null && f == null; x = x.BaseType) f = x.GetField(method.Substring(0, dot), All);
-			if (f == null) return "error: no field " + typeName + "." + method.Substring(0, dot) + "\n";
+			for (Type x = t; x != null && f == null; x = x.BaseType) f = x.GetField(field, All);
+			if (f == null) return "error: no field " + typeName + "." + field + "\n";
 			target = f.GetValue(f.IsStatic ? null : c);
-			if (target == null) return "error: " + typeName + "." + method.Substring(0, dot) + " is null\n";
+			if (target == null) return "error: " + typeName + "." + field + " is null\n";
 			t = target.GetType();
 		}
 		for (Type x = t; x != null; x = x.BaseType)
-			foreach (MethodInfo m in x.GetMethods(All).Where(m => m.Name == method.Substring(dot + 1)))
+			foreach (MethodInfo m in x.GetMethods(All).Where(m => m.Name == name))
 			{
 				ParameterInfo[] ps = m.GetParameters();
 				if (args.Length > ps.Length || args.Length < ps.Count(p => !p.IsOptional)) continue;
@@ -121,14 +123,15 @@ public static class Commands
 	{
 		StringBuilder sb = new StringBuilder();
 		sb.Append("scene: " + Engine.LoadedScene + "  state: " + StaticVariables.mPopUpState + "  coins: " + StaticVariables.iTotalCoins + "  health: " + StaticVariables.iHealth + "\n");
+		bool Listed(Component x) => filter == null || x.gameObject.name.Contains(filter);
 		foreach (Text tx in UnityEngine.Object.FindObjectsOfType<Text>())
-			if (filter == null || tx.gameObject.name.Contains(filter))
+			if (Listed(tx))
 				sb.Append(tx.gameObject.name + ": " + (tx.text ?? "").Replace("\n", " ") + "\n");
 		foreach (Image im in UnityEngine.Object.FindObjectsOfType<Image>())
-			if (im.sprite != null && (filter == null || im.gameObject.name.Contains(filter)))
+			if (im.sprite != null && Listed(im))
 				sb.Append(im.gameObject.name + ": [" + im.sprite.name + "]" + (im.color != Color.white ? " " + im.color : "") + "\n");
 		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource>())
-			if (a.isPlaying && (filter == null || a.gameObject.name.Contains(filter)))
+			if (a.isPlaying && Listed(a))
 				sb.Append(a.gameObject.name + ": playing " + (a.clip != null ? a.clip.name : "") + "\n");
 		return sb.ToString();
 	}
