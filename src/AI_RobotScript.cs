@@ -38,6 +38,7 @@ public class AI_RobotScript : AI_ActionsScript {
     private int bulletNO;
     public float fDelayToStart = 5;
     bool mbShoot;
+    bool mbFiring;
     int miBulletNo = 0;
 
     public GameObject _bulletSpark;
@@ -52,6 +53,7 @@ public class AI_RobotScript : AI_ActionsScript {
 
         agent = GetComponent<NavMeshAgent>();
         mbAlive = true;
+        mbFiring = false;
         T_aiTarget = GameObject.Find("PlayerLookAt").transform;
         anim_Character = gameObject.GetComponent<Animator>();
 
@@ -83,10 +85,13 @@ public class AI_RobotScript : AI_ActionsScript {
             // Random.Range with int arguments excludes the upper bound, so any index in RobotPath
             // can be chosen. An empty RobotPath throws here.
             SettargetPosition(RobotPath[Random.Range(0,RobotPath.Count)]);
-            // A new firing loop starts on each arrival while earlier loops keep running as long as
-            // mbAlive holds. The loops therefore stack and the robot fires more often the more
-            // points it reaches.
-            StartCoroutine(ShootingFreaquency(0.3f));
+            // The firing loop starts on the first arrival only; it restarts itself while mbAlive
+            // holds, and disabling the object ends it, so OnEnable clears mbFiring.
+            if (!mbFiring)
+            {
+                mbFiring = true;
+                StartCoroutine(ShootingFreaquency(0.3f));
+            }
         }
 
         StartCoroutine(MoveBossDelay(delay));
@@ -153,11 +158,11 @@ public class AI_RobotScript : AI_ActionsScript {
     void SmoothLooAtrotation()
     {
 
-        Quaternion Look = Quaternion.LookRotation(T_aiTarget.position - gameObject.transform.position);
-        // Zeroing only the x component of the quaternion keeps the body mostly upright while it
-        // turns toward the target. The 10 * deltaTime factor gives a fast but frame-rate-scaled
-        // turn.
-        Look.x = 0;
+        Vector3 LookDir = T_aiTarget.position - gameObject.transform.position;
+        // Flattening the direction keeps the body upright while it turns toward the target. The
+        // 10 * deltaTime factor gives a fast but frame-rate-scaled turn.
+        LookDir.y = 0;
+        Quaternion Look = Quaternion.LookRotation(LookDir);
         transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, Look, 10 * Time.deltaTime);
     }
 
@@ -260,8 +265,7 @@ public class AI_RobotScript : AI_ActionsScript {
 
         }
 
-        // Keeps firing by restarting itself. It stops only when mbAlive is false, and nothing in
-        // this class sets mbAlive to false.
+        // Keeps firing by restarting itself until DestroyingGun sets mbAlive to false.
         if (mbAlive == true)
         {
 
@@ -283,14 +287,15 @@ public class AI_RobotScript : AI_ActionsScript {
     /// </summary>
     public void DestroyingGun() {
 
-        // The robot can only be destroyed once GunPointList is empty. While guns remain, calls
-        // from TriggerPress or health loss do nothing.
-        if ( GunPointList.Count == 0 ) {
+        // The robot can only be destroyed once GunPointList is empty, and only once. While guns
+        // remain, calls from TriggerPress or health loss do nothing.
+        if ( GunPointList.Count == 0 && mbAlive ) {
+            mbAlive = false;
             agent.Stop();
             Destroy(gameObject, 3.0f);
             BlastingEffect();
-            // The score, star reward and explosion run on every call that finds the list empty.
-            // Repeated hits during the 3 s before Destroy can grant them more than once.
+            // Clearing mbAlive above keeps hits during the 3 s before Destroy from granting the
+            // score, star reward and explosion again.
             InGameUIManager.Instance.UpdateScoreForLevel(3500);
 
             if (StarRewardsManager.Instance)

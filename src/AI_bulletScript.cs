@@ -62,11 +62,10 @@ public class AI_bulletScript : MonoBehaviour
 
         if (col.gameObject.tag == "Bone" || col.gameObject.tag == "Player")
         {
-			// The root is checked for ProtectPlayerNavmeshHandler, but the call goes to the
-			// collided object itself. That object must carry the component too, or the call
-			// throws.
+			// A hit on any part of a protected player (its root carries ProtectPlayerNavmeshHandler)
+			// goes to that root's health.
 			if (col.transform.root.gameObject.GetComponent<ProtectPlayerNavmeshHandler>())
-                col.gameObject.GetComponent<ProtectPlayerNavmeshHandler>().DeductHealth(iBulletHitVal);
+                col.transform.root.gameObject.GetComponent<ProtectPlayerNavmeshHandler>().DeductHealth(iBulletHitVal);
             else
                 BulletHitFunction(col.gameObject);
         }

@@ -306,9 +306,8 @@ public class AI_managerScripts : MonoBehaviour
         {
             GameObject newPlayer1 = Instantiate(LevelManager.Instance.BodyGurad_AI_Prefab, _stPos.position, Quaternion.identity);
 
-            // This renames the boss, not the guard, and the name ends up with the last count
-            // before the final add.
-            newPlayer.name = "AIPlayer_Boss_BodyGuard_" + newPlayer.GetComponent<BossGuardScript>().myGuards.Count;
+            // Each guard is named by its index in the boss's guard list.
+            newPlayer1.name = "AIPlayer_Boss_BodyGuard_" + newPlayer.GetComponent<BossGuardScript>().myGuards.Count;
 
             newPlayer.GetComponent<BossGuardScript>().myGuards.Add(newPlayer1);
 

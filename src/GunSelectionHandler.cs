@@ -144,7 +144,7 @@ public class GunSelectionHandler : MonoBehaviour
         SetEnabledGuns();
     }
 
-    void OnDisbale() {
+    void OnDisable() {
         if (Instance) Instance                                      = null;
     }
 
@@ -174,7 +174,7 @@ public class GunSelectionHandler : MonoBehaviour
             else if (_btnName == "ReloadTime")                      UpgradeReloadTimeSize();
             else if (_btnName == "Buy")                             OnBuyClick();
             else if (_btnName == "WatchVideo")                      { }
-            else if (_btnName == "DisabledGun")                     ShowGunInstrucion();
+            else if (_btnName == "DisabledGun" && !obj_GunIns.activeSelf) ShowGunInstrucion();
             // Refreshes after every button, including gun picks. A changed selection starts the
             // swap animation from here.
             SetSelectedGunDetails();
@@ -892,6 +892,7 @@ public class GunSelectionHandler : MonoBehaviour
     }
 
     public IEnumerator OnExitAnimation(float delayTime = 0.0f) {
+        yield return new WaitForSeconds(delayTime);
         iTween.MoveTo(obj_BottomBar, iTween.Hash("y", _bottomBarPosY, "time", .2f, "easetype", iTween.EaseType.easeOutSine, "islocal", true));
 
         // Waits longer than the 0.2 s slide before hiding the screen, so the tween finishes.

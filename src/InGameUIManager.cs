@@ -115,6 +115,10 @@ public class InGameUIManager : MonoBehaviour {
 			else if(StaticVariables.sSceneToBeLoaded.Contains("Arabic"))
 			{
 				SoundsHandler.Instance.OnChangeBGSound(eBGSoundSource.Theme2);
+			}
+			else if(StaticVariables.sSceneToBeLoaded.Contains("Train"))
+			{
+				SoundsHandler.Instance.OnChangeBGSound(eBGSoundSource.Theme3);
 			}else
 			{
 				SoundsHandler.Instance.OnChangeBGSound(eBGSoundSource.Theme1);
@@ -131,7 +135,7 @@ public class InGameUIManager : MonoBehaviour {
 		}
 	}
 
-	void OnDisbale()
+	void OnDisable()
 	{
 		if (Instance) 
 		{

@@ -183,7 +183,7 @@ public class LevelCompletedAnimationHandler : MonoBehaviour
         // Stealth and RPG levels skip the accuracy row and its delay.
         if (LevelManager.Instance.mLevelState != eLEVEL_GUN_STATE.STEALTH && LevelManager.Instance.mLevelState != eLEVEL_GUN_STATE.RPG)
         {
-            iTween.ScaleFrom(txt_AccuracyVal.gameObject, iTween.Hash("scale", Vector3.one * 0.3f, "time", 0.25f, "easetype", iTween.EaseType.easeOutBack));
+            iTween.ScaleFrom(obj_Accuracy.gameObject, iTween.Hash("scale", Vector3.one * 0.3f, "time", 0.25f, "easetype", iTween.EaseType.easeOutBack));
             iTween.ValueTo(txt_AccuracyVal.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.45f, "easetype", iTween.EaseType.linear, "onupdate", "FadeAccuracyValue", "onupdatetarget", this.gameObject));
 
             yield return new WaitForSeconds(0.25f);

@@ -150,8 +150,6 @@ public class LevelFailedAnimationHandler : MonoBehaviour {
         else
         {
             obj_HeadShots.transform.GetChild(0).GetComponent<Text>().text = "Head Shots :";
-            // count is assigned but the head shots text below always counts up to the head shot
-            // total, not to count.
             count = StaticVariables._iHeadShotsCount;
             StaticVariables._iRewardsInLevel /= 2;
         }
@@ -161,11 +159,11 @@ public class LevelFailedAnimationHandler : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.25f);
 
-        iTween.ValueTo(txt_HeadShotsVal.gameObject, iTween.Hash("from", 0, "to", StaticVariables._iHeadShotsCount, "time", 0.50f, "easetype", iTween.EaseType.linear, "onupdate", "TextHeadShotsValue", "onupdatetarget", gameObject));
+        iTween.ValueTo(txt_HeadShotsVal.gameObject, iTween.Hash("from", 0, "to", count, "time", 0.50f, "easetype", iTween.EaseType.linear, "onupdate", "TextHeadShotsValue", "onupdatetarget", gameObject));
 		
 		yield return new WaitForSeconds(0.15f);
 
-        iTween.ScaleFrom(txt_AccuracyVal.gameObject, iTween.Hash("scale", Vector3.one * 0.3f, "time", 0.35f, "easetype", iTween.EaseType.easeOutBack));
+        iTween.ScaleFrom(obj_Accuracy.gameObject, iTween.Hash("scale", Vector3.one * 0.3f, "time", 0.35f, "easetype", iTween.EaseType.easeOutBack));
         iTween.ValueTo(txt_AccuracyVal.gameObject, iTween.Hash("from", 0f, "to", 1.0f, "time", 0.45f, "easetype", iTween.EaseType.linear, "onupdate", "FadeAccuracyValue", "onupdatetarget", gameObject));
 		
 		yield return new WaitForSeconds(0.25f);

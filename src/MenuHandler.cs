@@ -98,7 +98,7 @@ public class MenuHandler : MonoBehaviour
 		if(Instance==null)
 			Instance = this;
 	}
-	void OnDisbale()
+	void OnDisable()
 	{
 		if(Instance)
 			Instance = null;
@@ -181,7 +181,7 @@ public class MenuHandler : MonoBehaviour
 		CheckForButtonVisibility();
 		// The text shows the star target minus the saved total stars.
 		txt_Theme2StarCount.text = "* Get " + (StaticVariables.i_StarsToUnlockTheme2 - PlayerPrefs.GetInt(StaticVariables.str_TotalStarsData)) + " more Stars To Unlock Arab City Theme.";
-		txt_Theme3StarCount.text = "* Get " + (StaticVariables.i_StarsToUnlockTheme3 - PlayerPrefs.GetInt(StaticVariables.str_TotalStarsData)) + " more Stars To Unlock Arab City Theme.";
+		txt_Theme3StarCount.text = "* Get " + (StaticVariables.i_StarsToUnlockTheme3 - PlayerPrefs.GetInt(StaticVariables.str_TotalStarsData)) + " more Stars To Unlock Dock Area Theme.";
 
 		StartCoroutine(obj_LevelSelectionPage.GetComponent<LevelSelectionAnimationHandler>().OnEntryAnimation());
 		

@@ -40,6 +40,7 @@ public class MenuPageAnimationHandler : MonoBehaviour {
     public GameObject[] _BottomBarSliderAnimation;
     public GameObject obj_BottomBar;
     float _bottomBarPosY;
+    float _campaignImgPosX;
 
     public GameObject _3dCharacterGirl;
     public GameObject _3dCharacterBoy;
@@ -53,6 +54,7 @@ public class MenuPageAnimationHandler : MonoBehaviour {
     {
         _yPos = _BottomBarSliderAnimation[0].transform.localPosition.y;
         _bottomBarPosY = obj_BottomBar.transform.localPosition.y;
+        _campaignImgPosX = img_CampgianImgChange.gameObject.transform.position.x;
     }
 
     /// <summary>
@@ -341,7 +343,7 @@ public class MenuPageAnimationHandler : MonoBehaviour {
     /// </summary>
     IEnumerator ChangeImageAndMovePos()
     {
-        float xPos = img_CampgianImgChange.gameObject.transform.position.x;
+        float xPos = _campaignImgPosX;
 
         iTween.MoveTo(img_CampgianImgChange.gameObject, iTween.Hash("x", xPos - 0.5f,
                                                                     "time", _fTimerForChangeImg,

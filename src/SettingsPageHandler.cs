@@ -27,7 +27,7 @@ public class SettingsPageHandler : MonoBehaviour {
 		// Clicks act only in the matching state, which is set at the end of each entry animation.
 		if(StaticVariables.mPopUpState == ePOPUP_STATE.Settings)
 		{
-			if(_btnClick == "Credits")
+			if(_btnClick == "Credits" && !obj_Credits.activeSelf)
 			{
 				// None blocks further clicks until the credits entry sets Credits.
 				StaticVariables.mPopUpState = ePOPUP_STATE.None;

@@ -90,8 +90,12 @@ public class Jobs : Game
 		Assert.True(Shown("CreditsText"));
 		Click("CreditsCloseButton");
 		Assert.Equal(ePOPUP_STATE.Settings, State);
+		Wait(0.3f);
+		Click("CreditsButton");
 		Wait(1);
 		Assert.False(Shown("CreditsPopUp"));
+		Click("CreditsButton", ePOPUP_STATE.Credits);
+		Assert.True(Shown("CreditsText"));
 	}
 
 	[Fact]
@@ -109,7 +113,7 @@ public class Jobs : Game
 		Assert.Equal(Color.white * 0.5f, Img("Level2Star2").color);
 		Assert.False(Shown("Theme2LockIcon"));
 		Assert.Equal(Color.red, Img("Theme3Lock").color);
-		Assert.Equal("* Get 76 more Stars To Unlock Arab City Theme.", Text("Theme3StarCount"));
+		Assert.Equal("* Get 76 more Stars To Unlock Dock Area Theme.", Text("Theme3StarCount"));
 		Assert.Equal("Arabic City", Text("ThemeName"));
 		Obj("SliderContent").transform.localPosition = new Vector3(-11000, 0, 0);
 		Wait(0.04f);
@@ -149,8 +153,11 @@ public class Jobs : Game
 		Assert.StartsWith("Selected Mission is based on Assault Gun", Text("GunInstruction"));
 		Click("GunInsCloseButton");
 		Assert.Equal(ePOPUP_STATE.GunSelection, State);
+		Wait(0.3f);
+		Click("DisabledGunButton");
 		Wait(1);
 		Assert.False(Shown("GunInstructionPopUp"));
+		Assert.Equal(ePOPUP_STATE.GunSelection, State);
 	}
 
 	[Fact]
@@ -252,6 +259,7 @@ public class Jobs : Game
 		Assert.Equal(reason, Text("FailReason"));
 		Assert.Equal(row, Text("FailHeadShotsLabel"));
 		Assert.InRange(Coins, min, max);
+		Assert.Equal((min == max ? 0 : Coins - 300).ToString(), Text("FailHeadShots"));
 		Assert.Equal(Coins.ToString(), Text("FailRewards"));
 		Click("RetryButton");
 		Assert.True(Until(() => Engine.LoadedScene == "MenuScene" && State == ePOPUP_STATE.GunSelection));
@@ -267,7 +275,7 @@ public class Jobs : Game
 	[InlineData(14, "AITruck_0 AI_Soldier1")]
 	[InlineData(15, "AIPlayer_Boss_Robot_0")]
 	[InlineData(20, "AIPlayer_Boss_Human_0 AI_Soldier1")]
-	[InlineData(29, "AIPlayer_Boss_BodyGuard_3")]
+	[InlineData(29, "AIPlayer_Boss_BodyGuard_0")]
 	[InlineData(45, "AIPlayer_Boss_Helicopter_0")]
 	public void J12_SpawnsEachEnemyAndClearedWaveCompletesLevel(int level, string names)
 	{
@@ -298,6 +306,9 @@ public class Jobs : Game
 		Assert.NotEqual(start, r.transform.position);
 		Assert.Contains(r.RobotPath, p => Vector3.Distance(p.position, r.GetComponent<UnityEngine.AI.NavMeshAgent>().destination) < 0.01f);
 		Assert.Equal(2, Object.FindObjectsOfType<AI_bulletScript>().Length);
+		HashSet<AI_bulletScript> fired = new HashSet<AI_bulletScript>();
+		for (int i = 0; i < 1000; i++) { Wait(0.02f); fired.UnionWith(Object.FindObjectsOfType<AI_bulletScript>()); }
+		Assert.InRange(fired.Count, 2, 2 * 23); // one firing loop: a volley of two at most every 0.9 s
 		r.GunPointList.Clear();
 		Run("call AI_RobotScript RobortLifeReduce");
 		Assert.Equal(1500f - StaticVariables.i_Assault_BulletDamage, r.mfCurrrentLife);
@@ -310,7 +321,13 @@ public class Jobs : Game
 		Assert.True(Shown("Explosion(Clone)"));
 		Assert.False(Shown("RobotLifeBarCanvas"));
 		Assert.All(r.RobotParts, p => Assert.False(p.GetComponent<Rigidbody>().isKinematic));
-		Wait(0.6f);
+		Run("call AI_RobotScript RobortLifeReduce");
+		Run("call AI_RobotScript TriggerPress");
+		Wait(0.1f);
+		Assert.Equal(3500, StaticVariables._iRewardsInLevel);
+		Assert.Equal(kills + 1, StarRewardsManager.Instance.iKills);
+		Assert.True(r.GetComponent<UnityEngine.AI.NavMeshAgent>().isStopped);
+		Wait(0.5f);
 		Assert.Empty(AI_managerScripts.Instance.AI_CharactersList);
 		Assert.True(Shown("LevelCompletedPage"));
 	}

@@ -198,6 +198,7 @@ public class Rules : Game
 	[InlineData(2, "Cover", true, 95)]
 	[InlineData(2, "Cover", false, 100)]
 	[InlineData(6, "ProtectedPlayer", true, 95)]
+	[InlineData(6, "ProtectedPlayerBone", true, 95)]
 	public void BulletDamageByTagLevelAndGunMode(int level, string target, bool coverUI, float health)
 	{
 		Play(level);

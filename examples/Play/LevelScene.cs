@@ -156,7 +156,12 @@ public static partial class Scenes
 		ld.obj_player = Go("Player", null, typeof(PlayerBehaviour));
 		ld.obj_player.tag = "Player";
 		At(Go("PlayerLookAt", ld.obj_player), 0, 1.6f);
-		if (lv == 6) At(Go("ProtectedPlayer", null, typeof(ProtectPlayerNavmeshHandler)), 2, 0).tag = "PlayerProtect";
+		if (lv == 6)
+		{
+			GameObject protectedPlayer = At(Go("ProtectedPlayer", null, typeof(ProtectPlayerNavmeshHandler)), 2, 0);
+			protectedPlayer.tag = "PlayerProtect";
+			Go("ProtectedPlayerBone", protectedPlayer).tag = "Bone";
+		}
 		CoverScript cover = Add<CoverScript>("CoverWall", null);
 		cover.isEnabledUI = true;
 		cover.transform.position = new Vector3(0, 0, 3);
