@@ -20,7 +20,7 @@ public class LoadingPage : MonoBehaviour
     {
         // The stored sound status is used directly as the global volume, so 0 mutes and 1 plays at
         // full volume.
-        AudioListener.volume =(float) StaticVariables.iSoundStatus;
+        AudioListener.volume = StaticVariables.iSoundStatus;
 
         int num = Random.Range(0, _BGSpr.Length);
 

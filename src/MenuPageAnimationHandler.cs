@@ -247,7 +247,7 @@ public class MenuPageAnimationHandler : MonoBehaviour {
 
         // Unlocked levels as a whole percentage, truncated by the int cast. For example, 7 of 9
         // gives 77.7, shown as "77 %".
-        float val = ((float)StaticVariables.iUnlockedLevel / (float)StaticVariables.i_TotalLevels) * 100;
+        float val = ((float)StaticVariables.iUnlockedLevel / StaticVariables.i_TotalLevels) * 100;
 		txt_PlayProgression.text = ""+(int)val +" %";
         // Starts the endless image drift. It ends only when this object is deactivated.
         StartCoroutine(ChangeImageAndMovePos());

@@ -41,7 +41,7 @@ public class SoundsHandler : MonoBehaviour {
 			StaticVariables.iSoundStatus = 1;
 		}
 		// AudioListener.volume is global and mutes music and effects together.
-		AudioListener.volume = (float)StaticVariables.iSoundStatus;
+		AudioListener.volume = StaticVariables.iSoundStatus;
 	}
 	
 	public void OnChangeBGSound(eBGSoundSource mSource) // Function to change the BG sound or type of the sound. 

@@ -9,7 +9,7 @@ public class csPrefebMake : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Spawns one child instance at the spawner's position.
-		_MakePrefeb = Instantiate(MakePrefeb, this.transform.position, Quaternion.identity) as Transform;
+		_MakePrefeb = Instantiate(MakePrefeb, this.transform.position, Quaternion.identity);
 		_MakePrefeb.transform.parent = this.transform;
 	}
 	
@@ -25,7 +25,7 @@ public class csPrefebMake : MonoBehaviour {
 		}
 		else if(!_MakePrefeb)
 		{
-			_MakePrefeb = Instantiate(MakePrefeb, this.transform.position, Quaternion.identity) as Transform;
+			_MakePrefeb = Instantiate(MakePrefeb, this.transform.position, Quaternion.identity);
 			_MakePrefeb.transform.parent = this.transform;
 		}
 	}
