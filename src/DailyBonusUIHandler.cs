@@ -25,12 +25,12 @@ public class DailyBonusUIHandler : MonoBehaviour {
 	
 	public void setDataBasedOnSelected()
 	{
-		int n = PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount);
+		int day = PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount);
 		
 		// Days past 7 keep showing the last slot, so _TodayButton needs at least 7 entries.
-		if (n > 7)
+		if (day > 7)
 		{
-			n = 7;
+			day = 7;
 		}
 		
 		for(int i=0; i<_TodayButton.Length;i++)
@@ -41,20 +41,20 @@ public class DailyBonusUIHandler : MonoBehaviour {
 		
 		// Converts the 1-based day count to a 0-based index. A missing key reads 0 and is clamped
 		// to slot 0.
-		n=n-1;
+		day=day-1;
 		
-		if(n<0)
-			n=0;
+		if(day<0)
+			day=0;
 		
 		if(DailyBonusScript.isDailyBonusAvaliable && PlayerPrefs.GetInt(DailyBonusScript._dailyBonusClaimed) == 0)
 		{
-			_TodayButton[n].enabled = true;
-			_TodayButton[n].transform.GetChild(0).gameObject.SetActive(true);
+			_TodayButton[day].enabled = true;
+			_TodayButton[day].transform.GetChild(0).gameObject.SetActive(true);
 		}
 		else
 		{
-			_TodayButton[n].enabled = true;
-			_TodayButton[n].transform.GetChild(0).gameObject.SetActive(true);
+			_TodayButton[day].enabled = true;
+			_TodayButton[day].transform.GetChild(0).gameObject.SetActive(true);
 		}
 	}
 	
@@ -65,51 +65,49 @@ public class DailyBonusUIHandler : MonoBehaviour {
 	
 	private void CheckDailyBonus()
 	{
-		int s = StaticVariables.iTotalCoins;
-		int n = PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount);
-		if (n > 7)
+		int coins = StaticVariables.iTotalCoins;
+		int day = PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount);
+		if (day > 7)
 		{
-			n = 7;
+			day = 7;
 		}
 		
 		// Days 4 and 5 give no coins. Every day after 7 repeats the day 7 reward.
-		switch(n)
+		switch(day)
 		{
 		case 1:
-			s+=1500;
+			coins+=1500;
 			break;
 		case 2:
-			s+=2000;
+			coins+=2000;
 			StaticVariables.iHealth+=2;
 			break;
 		case 3:
-			s+=3500;
+			coins+=3500;
 			StaticVariables.iHealth+=5;
 			break;
 		case 4:
-			s = s;
 			StaticVariables.isHalfPriceUpgrade = true;
 			break;
 		case 5:
 			StaticVariables.isHalfPricePurchase = true;
-			s = s;
 			break;
 		case 6:
 			Debug.Log("6TH DAY");
 			StaticVariables.isUnlimitedLife = true;
 			// Stores an expiry one hour ahead (3600 s) as text. Day 7 uses 10800 s, three hours.
 			PlayerPrefs.SetString("UpdateEnergyTimer_1hrFree", DateTime.Now.AddSeconds(3600).ToString());
-			s+=10000;
+			coins+=10000;
 			break;
 		case 7:
 			Debug.Log("7TH DAY");
 			StaticVariables.isUnlimitedLife = true;
 			PlayerPrefs.SetString("UpdateEnergyTimer_3hrFree", DateTime.Now.AddSeconds(10800).ToString());
-			s+=50000;
+			coins+=50000;
 			break;
 		}
 		
-		StaticVariables.iTotalCoins = s;
+		StaticVariables.iTotalCoins = coins;
 		// Marking the reward claimed lets DailyBonusScript advance the streak on the next day's
 		// launch.
 		PlayerPrefs.SetInt(DailyBonusScript._dailyBonusClaimed, 1);

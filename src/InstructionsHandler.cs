@@ -63,7 +63,7 @@ public class InstructionsHandler : MonoBehaviour
 		obj_PickRepresentation.SetActive (false);
 		obj_Fade.SetActive (true);
 		string insStr = string.Empty;
-		Sprite s = null;
+		Sprite insSpr = null;
 		if (insId == 1) 
 		{
 			// Hides all hands first, since instruction 1 switches between them page by page.
@@ -88,7 +88,7 @@ public class InstructionsHandler : MonoBehaviour
 				obj_BasicIns.SetActive (true);
 				obj_Fade.SetActive (false);
 				insStr = _Rotate;
-				s = spr_Rotate;
+				insSpr = spr_Rotate;
 			}
 			else if(PageID==3)
 			{
@@ -96,7 +96,7 @@ public class InstructionsHandler : MonoBehaviour
 				obj_BasicIns.SetActive (true);
 				obj_Fade.SetActive (false);
 				insStr = _Missions;
-				s = spr_Missions;
+				insSpr = spr_Missions;
 			}
 			else if(PageID==4)
 			{
@@ -104,20 +104,20 @@ public class InstructionsHandler : MonoBehaviour
 				obj_BasicIns.SetActive (true);
 				obj_Fade.SetActive (false);
 				insStr = _Health;
-				s = spr_Health;
+				insSpr = spr_Health;
 			}
 			else if(PageID==5)
 			{
 				obj_PickRepresentation.SetActive (true);
 				insStr = _NormalAI;
-				s = spr_NormalAI;
+				insSpr = spr_NormalAI;
 			}
 		}
 		else if(insId == 2)
 		{
 			obj_PickRepresentation.SetActive (true);
 			insStr = _Civilians;
-			s = spr_Civilians;
+			insSpr = spr_Civilians;
 		}
 		else if(insId == 3)
 		{
@@ -125,54 +125,54 @@ public class InstructionsHandler : MonoBehaviour
 			if(PageID==1)
 			{
 				insStr = _GreenPoint;
-				s = spr_GreenPoint;
+				insSpr = spr_GreenPoint;
 			}
 			else if(PageID==2)
 			{
 				insStr = _PinkPoint;
-				s = spr_PinkPoint;
+				insSpr = spr_PinkPoint;
 			}
 			else if(PageID==3)
 			{
 				insStr = _WhiteEyeAI;
-				s = spr_WhiteEyeAI;
+				insSpr = spr_WhiteEyeAI;
 			}
 		}
 		else if(insId == 4)
 		{
 			obj_PickRepresentation.SetActive (true);
 			insStr = _Drone;
-			s = spr_Drone;
+			insSpr = spr_Drone;
 		}
 		else if(insId == 5)
 		{
 			obj_PickRepresentation.SetActive (true);
 			insStr = _Truck;
-			s = spr_Truck;
+			insSpr = spr_Truck;
 		}
 		else if(insId == 6)
 		{
 			obj_PickRepresentation.SetActive (true);
 			insStr = _Boss;
-			s = spr_Boss;
+			insSpr = spr_Boss;
 		}
 		else if(insId == 7)
 		{
 			obj_PickRepresentation.SetActive (true);
 			insStr = _ProtectPlayer;
-			s = spr_ProtectedPlayer;
+			insSpr = spr_ProtectedPlayer;
 		}
 		else if(insId == 8)
 		{
 			obj_PickRepresentation.SetActive (true);
 			insStr = _TrainJeep;
-			s = spr_TrainJeep;
+			insSpr = spr_TrainJeep;
 		}
 		// Both text fields get the same string, so whichever panel is active shows it. An
 		// unmatched id or page leaves the text empty and the sprite null.
 		InsText.text = string.Empty + insStr;
 		BasicInsTex.text = string.Empty + insStr;
-		InsImg.sprite = s;
+		InsImg.sprite = insSpr;
 
 	}
 }

@@ -32,8 +32,7 @@ public class LevelDetails : MonoBehaviour
         string name = this.gameObject.name;
         // The object name must be five characters followed by the level number. Any other name
         // makes int.Parse throw.
-        string val = name.Substring(5, name.Length - 5);
-        _iLevelNo = int.Parse(val);
+        _iLevelNo = int.Parse(name.Substring(5, name.Length - 5));
 
         if (_iLevelNo > StaticVariables.iUnlockedLevel)
             isLocked = true;

@@ -19,10 +19,7 @@ public class LevelsButtonClick : MonoBehaviour
 
 	        // The parent name is expected to carry the level number after its first five
 	        // characters; int.Parse throws when that remainder is not an integer.
-	        string num = BGObjName.Substring(5, BGObjName.Length-5);
-
-            int iNum = int.Parse(num);
-	        StaticVariables.iSelectedLevel = iNum;
+	        StaticVariables.iSelectedLevel = int.Parse(BGObjName.Substring(5, BGObjName.Length-5));
 			MenuHandler.Instance.OnButtonClick("GunSelect");
 		}
     }

@@ -22,9 +22,7 @@ public class LoadingPage : MonoBehaviour
         // full volume.
         AudioListener.volume = StaticVariables.iSoundStatus;
 
-        int num = Random.Range(0, _BGSpr.Length);
-
-        BG.sprite = _BGSpr[num];
+        BG.sprite = _BGSpr[Random.Range(0, _BGSpr.Length)];
     }
     
     private int length ;
