@@ -367,13 +367,13 @@ public class GunSelectionHandler : MonoBehaviour
         if (StaticVariables.iTotalCoins >= iCostAccuracy) {
             StaticVariables.iTotalCoins                             -= iCostAccuracy;
             if (StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.All || StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.Assault) {
-                int _iClipSizeUpgrade                               = PlayerPrefs.GetInt(StaticVariables.assault_Upgrade_Accuracy + StaticVariables.iSelectedAssaultGun);
-                _iClipSizeUpgrade                                   += 1;
-                PlayerPrefs.SetInt(StaticVariables.assault_Upgrade_Accuracy + StaticVariables.iSelectedAssaultGun, _iClipSizeUpgrade);
+                int _iAccuracyUpgrade                               = PlayerPrefs.GetInt(StaticVariables.assault_Upgrade_Accuracy + StaticVariables.iSelectedAssaultGun);
+                _iAccuracyUpgrade                                   += 1;
+                PlayerPrefs.SetInt(StaticVariables.assault_Upgrade_Accuracy + StaticVariables.iSelectedAssaultGun, _iAccuracyUpgrade);
             } else if (StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.Sniper) {
-                int _iClipSizeUpgrade                               = PlayerPrefs.GetInt(StaticVariables.sniper_Upgrade_Accuracy + StaticVariables.iSelectedSniperGun);
-                _iClipSizeUpgrade                                   += 1;
-                PlayerPrefs.SetInt(StaticVariables.sniper_Upgrade_Accuracy + StaticVariables.iSelectedSniperGun, _iClipSizeUpgrade);
+                int _iAccuracyUpgrade                               = PlayerPrefs.GetInt(StaticVariables.sniper_Upgrade_Accuracy + StaticVariables.iSelectedSniperGun);
+                _iAccuracyUpgrade                                   += 1;
+                PlayerPrefs.SetInt(StaticVariables.sniper_Upgrade_Accuracy + StaticVariables.iSelectedSniperGun, _iAccuracyUpgrade);
             }
             ExternalInterfaceHandler.Instance.ShowToastMsg("Accuracy upgraded successfully");
         } else {
@@ -390,13 +390,13 @@ public class GunSelectionHandler : MonoBehaviour
         if (StaticVariables.iTotalCoins >= iCostDamage) {
             StaticVariables.iTotalCoins                             -= iCostDamage;
             if (StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.All || StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.Assault) {
-                int _iClipSizeUpgrade                               = PlayerPrefs.GetInt(StaticVariables.assault_Upgrade_DamageVal + StaticVariables.iSelectedAssaultGun);
-                _iClipSizeUpgrade                                   += 1;
-                PlayerPrefs.SetInt(StaticVariables.assault_Upgrade_DamageVal + StaticVariables.iSelectedAssaultGun, _iClipSizeUpgrade);
+                int _iDamageSizeUpgrade                             = PlayerPrefs.GetInt(StaticVariables.assault_Upgrade_DamageVal + StaticVariables.iSelectedAssaultGun);
+                _iDamageSizeUpgrade                                 += 1;
+                PlayerPrefs.SetInt(StaticVariables.assault_Upgrade_DamageVal + StaticVariables.iSelectedAssaultGun, _iDamageSizeUpgrade);
             } else if (StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.Sniper) {
-                int _iClipSizeUpgrade                               = PlayerPrefs.GetInt(StaticVariables.sniper_Upgrade_Silencer + StaticVariables.iSelectedSniperGun);
-                _iClipSizeUpgrade                                   += 1;
-                PlayerPrefs.SetInt(StaticVariables.sniper_Upgrade_Silencer + StaticVariables.iSelectedSniperGun, _iClipSizeUpgrade);
+                int _iDamageSizeUpgrade                             = PlayerPrefs.GetInt(StaticVariables.sniper_Upgrade_Silencer + StaticVariables.iSelectedSniperGun);
+                _iDamageSizeUpgrade                                 += 1;
+                PlayerPrefs.SetInt(StaticVariables.sniper_Upgrade_Silencer + StaticVariables.iSelectedSniperGun, _iDamageSizeUpgrade);
             }
             ExternalInterfaceHandler.Instance.ShowToastMsg("Damage upgraded successfully");
         } else {
@@ -413,17 +413,17 @@ public class GunSelectionHandler : MonoBehaviour
         if (StaticVariables.iTotalCoins >= iCostReloadTime) {
             StaticVariables.iTotalCoins                             -= iCostReloadTime;
             if (StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.All || StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.Assault) {
-                int _iClipSizeUpgrade                               = PlayerPrefs.GetInt(StaticVariables.assault_Upgrade_Reloadtime + StaticVariables.iSelectedAssaultGun);
-                _iClipSizeUpgrade                                   += 1;
-                PlayerPrefs.SetInt(StaticVariables.assault_Upgrade_Reloadtime + StaticVariables.iSelectedAssaultGun, _iClipSizeUpgrade);
+                int _iReloadTimeUpgrade                             = PlayerPrefs.GetInt(StaticVariables.assault_Upgrade_Reloadtime + StaticVariables.iSelectedAssaultGun);
+                _iReloadTimeUpgrade                                 += 1;
+                PlayerPrefs.SetInt(StaticVariables.assault_Upgrade_Reloadtime + StaticVariables.iSelectedAssaultGun, _iReloadTimeUpgrade);
             } else if (StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.Sniper) {
-                int _iClipSizeUpgrade                               = PlayerPrefs.GetInt(StaticVariables.sniper_Upgrade_Reloadtime + StaticVariables.iSelectedSniperGun);
-                _iClipSizeUpgrade                                   += 1;
-                PlayerPrefs.SetInt(StaticVariables.sniper_Upgrade_Reloadtime + StaticVariables.iSelectedSniperGun, _iClipSizeUpgrade);
+                int _iReloadTimeUpgrade                             = PlayerPrefs.GetInt(StaticVariables.sniper_Upgrade_Reloadtime + StaticVariables.iSelectedSniperGun);
+                _iReloadTimeUpgrade                                 += 1;
+                PlayerPrefs.SetInt(StaticVariables.sniper_Upgrade_Reloadtime + StaticVariables.iSelectedSniperGun, _iReloadTimeUpgrade);
             }else if (StaticVariables.mGunSelectedState == eLEVEL_GUN_STATE.RPG) {
-                int _iClipSizeUpgrade                               = PlayerPrefs.GetInt(StaticVariables.RPG_Upgrade_Reloadtime + StaticVariables.iSelectedRPGGun);
-                _iClipSizeUpgrade                                   += 1;
-                PlayerPrefs.SetInt(StaticVariables.RPG_Upgrade_Reloadtime + StaticVariables.iSelectedRPGGun, _iClipSizeUpgrade);
+                int _iReloadTimeUpgrade                             = PlayerPrefs.GetInt(StaticVariables.RPG_Upgrade_Reloadtime + StaticVariables.iSelectedRPGGun);
+                _iReloadTimeUpgrade                                 += 1;
+                PlayerPrefs.SetInt(StaticVariables.RPG_Upgrade_Reloadtime + StaticVariables.iSelectedRPGGun, _iReloadTimeUpgrade);
             }
             ExternalInterfaceHandler.Instance.ShowToastMsg("Reload Time upgraded successfully");
         } else {
@@ -521,39 +521,39 @@ public class GunSelectionHandler : MonoBehaviour
             int _iAccuracyUpgrade                                       = PlayerPrefs.GetInt(StaticVariables.assault_Upgrade_Accuracy + StaticVariables.iSelectedAssaultGun);
             int _iReloadTimeUpgrade                                     = PlayerPrefs.GetInt(StaticVariables.assault_Upgrade_Reloadtime + StaticVariables.iSelectedAssaultGun);
 
-            int _iAssault_ClipSize                                      = 0;
+            int _iStatTotal                                             = 0;
             // A stat is entry 0 (the base value) plus one entry for each upgrade level bought. For
             // example, i_ClipSize {30, 5, 5} at level 1 gives 35. The level must stay below the
             // array length.
             for (int i = 0; i <= _iClipSizeUpgrade; i++) {
-                _iAssault_ClipSize                                      += AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_ClipSize[i];
+                _iStatTotal                                             += AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_ClipSize[i];
             }
-            txt_ClipSize.text                                           = "" + _iAssault_ClipSize;
-            StaticVariables.i_Assault_ClipSize                          = _iAssault_ClipSize;
+            txt_ClipSize.text                                           = "" + _iStatTotal;
+            StaticVariables.i_Assault_ClipSize                          = _iStatTotal;
 
-            _iAssault_ClipSize                                          = 0;
+            _iStatTotal                                                 = 0;
             for (int i = 0; i <= _iDamageSizeUpgrade; i++) {
-                _iAssault_ClipSize                                      += AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_BulletDamage[i];
+                _iStatTotal                                             += AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_BulletDamage[i];
             }
-            txt_BulletDamage.text                                       = "" + _iAssault_ClipSize;
-            StaticVariables.i_Assault_BulletDamage                      = _iAssault_ClipSize;
+            txt_BulletDamage.text                                       = "" + _iStatTotal;
+            StaticVariables.i_Assault_BulletDamage                      = _iStatTotal;
 
-            _iAssault_ClipSize                                          = 0;
+            _iStatTotal                                                 = 0;
             for (int i = 0; i <= _iAccuracyUpgrade; i++) {
-                _iAssault_ClipSize                                      += AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_Accuracy[i];
+                _iStatTotal                                             += AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_Accuracy[i];
             }
-            txt_Accuracy.text                                           = "" + _iAssault_ClipSize + " %";
-            StaticVariables.i_Assault_Accuracy                          = _iAssault_ClipSize;
+            txt_Accuracy.text                                           = "" + _iStatTotal + " %";
+            StaticVariables.i_Assault_Accuracy                          = _iStatTotal;
 
-            float _iAssault_ReLoadTime                                  = 0;
+            float _fReloadTime                                          = 0;
             // Reload time starts at entry 0 and each level subtracts its entry. For example, {2.5,
             // 0.5, 0.25} at level 2 gives 1.75 s.
-            _iAssault_ReLoadTime                                       += AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_Reloadtime[0];
+            _fReloadTime                                               += AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_Reloadtime[0];
             for (int i = 1; i <= _iReloadTimeUpgrade; i++) {
-                _iAssault_ReLoadTime                                    -= AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_Reloadtime[i];
+                _fReloadTime                                            -= AssaultGunDetails[StaticVariables.iSelectedAssaultGun - 1].i_Reloadtime[i];
             }
-            txt_ReloadTime.text                                         = "" + _iAssault_ReLoadTime + " s ";
-            StaticVariables.f_Assault_ReloadTime                        = _iAssault_ReLoadTime;
+            txt_ReloadTime.text                                         = "" + _fReloadTime + " s ";
+            StaticVariables.f_Assault_ReloadTime                        = _fReloadTime;
 
             string strUnlocked                                          = StaticVariables.strUnlockedAssaultGun;
             // One character per gun in the unlock string. "0" means locked and shows the buy
@@ -683,40 +683,40 @@ public class GunSelectionHandler : MonoBehaviour
             int _iAccuracyUpgrade                                   = PlayerPrefs.GetInt(StaticVariables.sniper_Upgrade_Accuracy + StaticVariables.iSelectedSniperGun);
             int _iReloadTimeUpgrade                                 = PlayerPrefs.GetInt(StaticVariables.sniper_Upgrade_Reloadtime + StaticVariables.iSelectedSniperGun);
 
-            int _iAssault_ClipSize                                  = 0;
+            int _iStatTotal                                         = 0;
             for (int i = 0; i <= _iClipSizeUpgrade; i++) {
-                _iAssault_ClipSize += SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_ClipSize[i];
+                _iStatTotal += SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_ClipSize[i];
             }
-            txt_ClipSize.text                                       = "" + _iAssault_ClipSize;
-            StaticVariables.i_Sniper_ClipSize                       = _iAssault_ClipSize;
+            txt_ClipSize.text                                       = "" + _iStatTotal;
+            StaticVariables.i_Sniper_ClipSize                       = _iStatTotal;
 
-            _iAssault_ClipSize                                      = 0;
+            _iStatTotal                                             = 0;
             for (int i = 0; i <= _iDamageSizeUpgrade; i++) {
-                _iAssault_ClipSize += SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_Silencer[i];
+                _iStatTotal += SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_Silencer[i];
             }
             // Any positive silencer total shows "Yes". The number itself is stored in
             // StaticVariables for gameplay.
-            if (_iAssault_ClipSize > 0) {
+            if (_iStatTotal > 0) {
                 txt_BulletDamage.text                               = "Yes";
             } else {
                 txt_BulletDamage.text                               = "No";
             }
-            StaticVariables.i_Sniper_Silencer                       = _iAssault_ClipSize;
+            StaticVariables.i_Sniper_Silencer                       = _iStatTotal;
 
-            _iAssault_ClipSize                                      = 0;
+            _iStatTotal                                             = 0;
             for (int i = 0; i <= _iAccuracyUpgrade; i++) {
-                _iAssault_ClipSize                                  += SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_Accuracy[i];
+                _iStatTotal                                         += SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_Accuracy[i];
             }
             // Unlike the assault branch, sniper accuracy and reload time are only displayed here,
             // not stored in StaticVariables.
-            txt_Accuracy.text                                       = "" + _iAssault_ClipSize + " %";
+            txt_Accuracy.text                                       = "" + _iStatTotal + " %";
 
-            float _iAssault_ReLoadTime                              = 0;
-            _iAssault_ReLoadTime                                    += SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_Reloadtime[0];
+            float _fReloadTime                                      = 0;
+            _fReloadTime                                            += SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_Reloadtime[0];
             for (int i = 1; i <= _iReloadTimeUpgrade; i++) {
-                _iAssault_ReLoadTime                                -= SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_Reloadtime[i];
+                _fReloadTime                                        -= SniperGunDetails[StaticVariables.iSelectedSniperGun - 1].i_Reloadtime[i];
             }
-            txt_ReloadTime.text                                     = "" + _iAssault_ReLoadTime + " s";
+            txt_ReloadTime.text                                     = "" + _fReloadTime + " s";
 
             string strUnlocked                                      = StaticVariables.strUnlockedSniperGun;
             if (strUnlocked.Substring((StaticVariables.iSelectedSniperGun - 1), 1) == "0") {
@@ -837,13 +837,13 @@ public class GunSelectionHandler : MonoBehaviour
             txt_GunName.text                                        = "" + RPGGunDetails[StaticVariables.iSelectedRPGGun - 1].str_GunName;
             int _iReloadTimeUpgrade                                 = PlayerPrefs.GetInt(StaticVariables.RPG_Upgrade_Reloadtime + StaticVariables.iSelectedRPGGun);
 
-            float _iAssault_ReLoadTime                              = 0;
-            _iAssault_ReLoadTime += RPGGunDetails[StaticVariables.iSelectedRPGGun - 1].i_Reloadtime[0];
+            float _fReloadTime                                      = 0;
+            _fReloadTime += RPGGunDetails[StaticVariables.iSelectedRPGGun - 1].i_Reloadtime[0];
             for (int i = 1; i <= _iReloadTimeUpgrade; i++) {
-                _iAssault_ReLoadTime                                -= RPGGunDetails[StaticVariables.iSelectedRPGGun - 1].i_Reloadtime[i];
+                _fReloadTime                                        -= RPGGunDetails[StaticVariables.iSelectedRPGGun - 1].i_Reloadtime[i];
             }
             // For example, Reloadtime {4, 1} at level 1 shows "3 s".
-            txt_ClipSize.text                                       = "" + _iAssault_ReLoadTime + " s";
+            txt_ClipSize.text                                       = "" + _fReloadTime + " s";
 
             string strUnlocked                                      = StaticVariables.strUnlockedRPGGun;
             if (strUnlocked.Substring((StaticVariables.iSelectedRPGGun - 1), 1) == "0") {

@@ -27,7 +27,7 @@ public class MenuPageAnimationHandler : MonoBehaviour {
     public Image img_CampgianImgChange;
     public Sprite[] spr_CampiganChange;
     /// <summary>
-    /// Index of the next sprite handed out by getSelectedColor. It wraps from 3 back to 0.
+    /// Index of the next sprite handed out by getNextSprite. It wraps from 3 back to 0.
     /// </summary>
     int iStartImg = 0;
 
@@ -349,13 +349,13 @@ public class MenuPageAnimationHandler : MonoBehaviour {
                                                                     "time", _fTimerForChangeImg,
                                                                     "easetype", iTween.EaseType.linear));
         
-        img_CampgianImgChange.sprite = getSelectedColor();
+        img_CampgianImgChange.sprite = getNextSprite();
         yield return new WaitForSeconds(_fTimerForChangeImg);
 
         iTween.MoveTo(img_CampgianImgChange.gameObject, iTween.Hash("x", xPos,
                                                                     "time", _fTimerForChangeImg,
                                                                     "easetype", iTween.EaseType.linear));
-        img_CampgianImgChange.sprite = getSelectedColor();
+        img_CampgianImgChange.sprite = getNextSprite();
         yield return new WaitForSeconds(_fTimerForChangeImg);
         StartCoroutine(ChangeImageAndMovePos());
     }
@@ -364,7 +364,7 @@ public class MenuPageAnimationHandler : MonoBehaviour {
     /// Returns sprites in the order 0, 1, 2, 3 and then wraps. spr_CampiganChange therefore needs
     /// at least four entries, and any entries past the fourth are never shown.
     /// </summary>
-    Sprite getSelectedColor()
+    Sprite getNextSprite()
     {
         Sprite sp = spr_CampiganChange[iStartImg];
         iStartImg++;
