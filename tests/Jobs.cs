@@ -4,11 +4,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the brief, through the scenes as examples/Play joins them.</summary>
+/// <summary>One test a job the game offers, through the scenes as examples/Play joins them.</summary>
 public class Jobs : Game
 {
 	[Fact]
-	public void J01_SplashGoesToMenuAfterOneSecond_ServicesSurvive()
+	public void SplashGoesToMenuAfterOneSecond_ServicesSurvive()
 	{
 		Launch();
 		Assert.Equal("Splash", Engine.LoadedScene);
@@ -21,7 +21,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J02_FirstTimeCloseGivesThousandCoinsOnce()
+	public void FirstTimeCloseGivesThousandCoinsOnce()
 	{
 		Launch();
 		Reach(ePOPUP_STATE.FirstTimePopUp);
@@ -37,7 +37,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J03_DailyBonusStreakMarksTodayAndClaimPays()
+	public void DailyBonusStreakMarksTodayAndClaimPays()
 	{
 		Launch("i|FIRST_TIME_DATA|1", "s|CheckDailyBonus|" + Day(-1), "i|CheckDailyBonusDays|2", "i|IsDailyBonusClaimed|1", "i|TotalCoins|100", "i|Health|3");
 		Reach(ePOPUP_STATE.DailyBonus);
@@ -52,7 +52,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J04_MenuNavigationReturnsToThePageItCameFrom()
+	public void MenuNavigationReturnsToThePageItCameFrom()
 	{
 		Menu();
 		Click("PlayButton", ePOPUP_STATE.LevelSelection);
@@ -72,7 +72,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J05_SoundToggleAndCredits()
+	public void SoundToggleAndCredits()
 	{
 		Menu();
 		Click("SettingsButton", ePOPUP_STATE.Settings);
@@ -99,7 +99,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J06_LevelButtonsShowLockStarsModeAndNumber()
+	public void LevelButtonsShowLockStarsModeAndNumber()
 	{
 		Levels("i|UnlockedLevel|16", "i|LevelStars_1|3", "i|LevelStars_2|1", "i|TotalStars|4");
 		Assert.Equal("Outpost", Text("Level1Name"));
@@ -124,7 +124,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J07_GunSelectionPickBuyUpgradeAndInstruction()
+	public void GunSelectionPickBuyUpgradeAndInstruction()
 	{
 		Guns(1, "i|TotalCoins|5000");
 		Assert.True(Shown("AssaultGunsUI"));
@@ -161,7 +161,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J08_PlayTakesEnergyThenLoadingThenLevel()
+	public void PlayTakesEnergyThenLoadingThenLevel()
 	{
 		Guns(1, "i|Ins_1|1");
 		Click("GunPlayButton");
@@ -179,7 +179,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J09_InGameReloadHeadShotHealthPauseDeathHome()
+	public void InGameReloadHeadShotHealthPauseDeathHome()
 	{
 		Play(5);
 		Assert.Equal("Slum city Sniper_Baking", Engine.LoadedScene);
@@ -214,7 +214,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J10_LevelCompleteSavesStarsUnlocksPaysAndDoubles()
+	public void LevelCompleteSavesStarsUnlocksPaysAndDoubles()
 	{
 		Play(2, "i|TotalCoins|100");
 		for (int i = 0; i < 3; i++) Run("call StarRewardsManager OnKillEnemy");
@@ -245,7 +245,7 @@ public class Jobs : Game
 	[InlineData(5, false, "Player died due to low health!!", "Head Shots :", 150, 150)]
 	[InlineData(11, false, "Player died due to low health!!", "RPG Rewards :", 450, 799)]
 	[InlineData(9, true, "You were detected!!", "Stealth Rewards :", 400, 599)]
-	public void J11_LevelFailedReasonAndRewards(int level, bool detected, string reason, string row, int min, int max)
+	public void LevelFailedReasonAndRewards(int level, bool detected, string reason, string row, int min, int max)
 	{
 		Play(level);
 		Run("call InGameUIManager UpdateScoreForLevel 300");
@@ -277,7 +277,7 @@ public class Jobs : Game
 	[InlineData(20, "AIPlayer_Boss_Human_0 AI_Soldier1")]
 	[InlineData(29, "AIPlayer_Boss_BodyGuard_0")]
 	[InlineData(45, "AIPlayer_Boss_Helicopter_0")]
-	public void J12_SpawnsEachEnemyAndClearedWaveCompletesLevel(int level, string names)
+	public void SpawnsEachEnemyAndClearedWaveCompletesLevel(int level, string names)
 	{
 		Play(level);
 		List<GameObject> list = AI_managerScripts.Instance.AI_CharactersList;
@@ -295,7 +295,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J13_RobotWalksFiresLosesGunsThenHealthAndDies()
+	public void RobotWalksFiresLosesGunsThenHealthAndDies()
 	{
 		Play(15);
 		AI_RobotScript r = Robot();
@@ -333,7 +333,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J14_EnemyBulletHitsPlayerAndCoverWithSoundAndEffect()
+	public void EnemyBulletHitsPlayerAndCoverWithSoundAndEffect()
 	{
 		Play(15);
 		List<AudioClip> shots = Audio("_EffectsSoundssource").PlayedOneShots;
@@ -355,7 +355,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J15_MusicPerSceneEffectsOnlyInGameAndLoops()
+	public void MusicPerSceneEffectsOnlyInGameAndLoops()
 	{
 		Menu();
 		AudioSource bg = Audio("_BGSoundsource");
@@ -388,7 +388,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J16_MissionStringsTopBarAndAchievementClaim()
+	public void MissionStringsTopBarAndAchievementClaim()
 	{
 		Play(2, "i|UnlockedLevel|5", "i|TotalStars|12", "i|TotalCoins|100");
 		Wait(0.1f);
@@ -424,7 +424,7 @@ public class Jobs : Game
 	static Transform Child(GameObject g, string n) => g.GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name == n);
 
 	[Fact]
-	public void J17_SmallEffectsRotateGlowStoreFadeLightAndDebris()
+	public void SmallEffectsRotateGlowStoreFadeLightAndDebris()
 	{
 		Menu("i|UnlockedLevel|15", "i|Ins_15|1");
 		Transform girl = Obj("GirlCharacter").transform;
